@@ -141,7 +141,7 @@ namespace 이벤트연습
                 // target column is this plus one, so changing it moves both.
                 int 소스_행 = 1;
 
-                int 마지막행 = excelWorkSheet.Dimension.End.Row;
+                int 마지막행 = excelWorkSheet.Dimension?.End.Row ?? 0;  // 빈 시트는 Dimension 이 null
 
                 // Rows from 1 to the last used row are read, and a row is kept only when both
                 // column 1 (source) and column 2 (target) are non-null, so half-filled rows are

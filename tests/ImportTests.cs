@@ -64,4 +64,12 @@ public class ImportTests
         Assert.Empty(Directory.GetFiles(folder, "*.tmx"));
         Assert.Equal(File.ReadAllText("empty.sdltm"), File.ReadAllText(tm));
     }
+
+    [Fact]
+    public void EmptyFirstSheetWritesNoTmx()
+    {
+        WriteTmx();
+
+        Assert.Empty(Directory.GetFiles(folder, "*.tmx"));
+    }
 }
