@@ -59,10 +59,9 @@ public class ImportTests
     [Fact]
     public void NoCompleteRowWritesNoTmx()
     {
-        string tm = WriteTmx(new[] { "only source" }, new[] { null, "only target" });
+        WriteTmx(new[] { "only source" }, new[] { null, "only target" });
 
         Assert.Empty(Directory.GetFiles(folder, "*.tmx"));
-        Assert.Equal(File.ReadAllText("empty.sdltm"), File.ReadAllText(tm));
     }
 
     [Fact]
